@@ -1,0 +1,20 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class EndComm : MonoBehaviour {
+
+	public GameObject[] ActiveObjects;
+	// Use this for initialization
+	void Start ()
+	{
+		foreach (var VARIABLE in ActiveObjects)
+		{
+			VARIABLE.SetActive(true);
+		}
+		
+		// Start runs once, so the listed objects are enabled a single time before the parent is
+		// hidden.
+		transform.parent.gameObject.SetActive(false);
+	}
+	
+}
