@@ -140,7 +140,7 @@ public class LevelEnemiesMgr : MonoBehaviour {
 		if (audio_source.isActiveAndEnabled) {
 			audio_source.PlayOneShot (PlayerDieSound_);
 		} else {
-			self_audio.PlayOneShot (ShootSound_);
+			self_audio.PlayOneShot (PlayerDieSound_);
 		}
 	}
 
