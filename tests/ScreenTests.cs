@@ -104,7 +104,8 @@ public class ScreenTests : SceneTest
         var typerNew = newLine.gameObject.AddComponent<TyperNew>();
         typerNew.UIText = newLine;
         var ending = Make("Ending", root);
-        Make<EndComm>("EndComm", ending).ActiveObjects = new[] { Make("Next", root, false) };
+        var next = Make("Next", root, false);
+        Make<EndComm>("EndComm", ending).ActiveObjects = new[] { next };
         root.SetActive(true);
         Run(0.1f, 0.05f);
         Assert.Equal("Ru", line.text);
@@ -115,7 +116,7 @@ public class ScreenTests : SceneTest
         Assert.False(sound.isPlaying);
         typerNew.type_();
         Assert.Equal("G", newLine.text);
-        Assert.True(root.transform.GetChild(5).gameObject.activeSelf && !ending.activeSelf);
+        Assert.True(next.activeSelf && !ending.activeSelf);
 
         Run(5.5f);
         Assert.False(talk.SkipBtn.activeSelf);
