@@ -82,9 +82,6 @@ public class All_Ads_Manager : MonoBehaviour
         //this bool check if any rewarded ads are there
         if (is_Rewarded_Add)
         {
-            //act with event system
-            AdNetwork.Rewarded_ad_Announcements += Recieve_Rewarded_Announcements;
-
             //setup Iron source rewarded event
             AdNetwork.Iron_Source_Rewarded_Events_SetpUp();
 
@@ -132,13 +129,21 @@ public class All_Ads_Manager : MonoBehaviour
 
     }
 
+    void OnEnable()
+    {
+        if (is_Rewarded_Add)
+        {
+            //act with event system
+            AdNetwork.Rewarded_ad_Announcements += Recieve_Rewarded_Announcements;
+        }
+    }
+
     void OnDisable()
     {
         //remove the added event of rewarded video at the disable of the screen to make it free form any additional calling
         if (is_Rewarded_Add)
         {
-            // This must mirror the subscription in Start. Start runs only once, so after this
-            // object is disabled and re-enabled, the handler stays unsubscribed.
+            // This mirrors the subscription in OnEnable, which adds it back when the screen returns.
             AdNetwork.Rewarded_ad_Announcements -= Recieve_Rewarded_Announcements;
         }
 

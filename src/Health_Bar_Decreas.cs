@@ -23,7 +23,8 @@ public class Health_Bar_Decreas : MonoBehaviour {
 	
   public void Death_OFEnemy()
 	{
-		random_nav.get_hit = true;
+		if (random_nav)
+			random_nav.get_hit = true;
 		// Each hit removes 0.3: 1 → 0.7 → 0.4 → 0.1 → 0. The exact == 0 test relies on the slider
 		// clamping to a minimum of 0.
 		if (Healthslider.value <= 1) {
@@ -31,7 +32,8 @@ public class Health_Bar_Decreas : MonoBehaviour {
 			Debug.Log ("attack");
 		}
 		if (Healthslider.value==0) {
-			random_nav.enabled = false;
+			if (random_nav)
+				random_nav.enabled = false;
 			anim.SetTrigger ("die");
 			gameObject.tag = "Untagged";
 			StartCoroutine (Delay_For_Death ());

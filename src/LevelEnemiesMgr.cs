@@ -40,11 +40,11 @@ public class LevelEnemiesMgr : MonoBehaviour {
 
 	void Awake()
 	{
+		self_audio = GetComponent<AudioSource> ();
 	}
 	// Use this for initialization
 	void Start () {
-		// Only levels 1 and 2 set a target. For any other level KillTarget stays 0 and self_audio
-		// stays null.
+		// Only levels 1 and 2 set a target. For any other level KillTarget stays 0.
 		if (PlayerPrefs.GetInt ("Level") == 1) {
 			KillTarget = 1;
 			KillTarget_.text = KillTarget.ToString ();
@@ -135,8 +135,7 @@ public class LevelEnemiesMgr : MonoBehaviour {
 
 	public void PlayerDieSound()
 	{
-		// Falls back to self_audio when the shared source is inactive. self_audio is set only in
-		// levels 1 and 2.
+		// Falls back to this object's own source when the shared source is inactive.
 		if (audio_source.isActiveAndEnabled) {
 			audio_source.PlayOneShot (PlayerDieSound_);
 		} else {

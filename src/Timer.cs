@@ -82,6 +82,8 @@ public class Timer : MonoBehaviour {
 			PlayerPrefs.SetInt("timeUp",1);
 			PlayerPrefs.Save();
 			gamecontrlr.LevelFailed ();
+			// Time is up: stop counting, so the level fails once and the clock stays at 0 : 0.
+			enabled = false;
 		}
 	}
 

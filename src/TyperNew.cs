@@ -47,6 +47,7 @@ public class TyperNew : MonoBehaviour {
 	public void type_(){
 		
 		words_ = UIText.text;
+		StopAllCoroutines ();
         StartCoroutine (WriteText (words_));
 	}
 }

@@ -121,6 +121,8 @@ namespace UnityEngine
         /// <summary>Runs the coroutine to its first yield at once.</summary>
         public void StartCoroutine(IEnumerator routine) => new Coroutine(this, routine).Resume();
 
+        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
+
         internal void Call(string method, object value = null)
         {
             var found = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

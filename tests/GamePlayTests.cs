@@ -44,6 +44,13 @@ public class GamePlayTests : SceneTest
         Run(2.3f);
         Assert.Equal("LevelEnd", ActiveScene);
         Assert.Equal("GameOver", PlayerPrefs.GetString("LevelEnd"));
+
+        // A level without a target still has the manager's own source to fall back on.
+        var other = Play(3);
+        other.SharedAudio.enabled = false;
+        other.Manager.PlayerDieSound();
+        other.Manager.ShootSound();
+        Assert.Same(other.Manager.ShootSound_, other.Manager.GetComponent<AudioSource>().lastOneShot);
     }
 
     [Fact]
@@ -292,6 +299,14 @@ public class GamePlayTests : SceneTest
         Assert.Equal("1", game.Manager.TotalKilled_.text);
         Run(3f);
         Assert.False(enemy.gameObject.activeSelf || lion.gameObject.activeSelf);
+
+        // An enemy without the random walk takes its last hit and dies the same way.
+        var bare = Make<Health_Bar_Decreas>("Enemy", game.Root);
+        bare.gameObject.AddComponent<Animator>();
+        bare.Healthslider = Make<Slider>("Health", bare.gameObject);
+        Run(0.1f);
+        bare.Death_OFEnemy();
+        Assert.True(bare.GetComponent<Animator>().GetBool("die"));
     }
 
     [Fact]
