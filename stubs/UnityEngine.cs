@@ -181,7 +181,7 @@ namespace UnityEngine
                 }
                 if (!behaviour.gameObject.activeInHierarchy)
                 {
-                    coroutines.RemoveAll(c => c.owner == behaviour);
+                    behaviour.StopAllCoroutines();
                 }
             }
         }
@@ -248,7 +248,7 @@ namespace UnityEngine
                         behaviour.on = false;
                         behaviour.Call("OnDisable");
                     }
-                    coroutines.RemoveAll(c => c.owner == behaviour);
+                    behaviour.StopAllCoroutines();
                 }
             }
         }
