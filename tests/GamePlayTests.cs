@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static SceneBuilder;
 
-/// <summary>Jobs 4 to 13: the GamePlay scene and what is built into it.</summary>
+/// <summary>The GamePlay scene and what is built into it.</summary>
 public class GamePlayTests : SceneTest
 {
     [Fact]

@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 using static SceneBuilder;
 
-/// <summary>Jobs 1 to 3 and 14 to 17: the menus, cutscenes, the level end screen, ads, the console.</summary>
+/// <summary>The menus, cutscenes, the level end screen, ads, the console.</summary>
 public class ScreenTests : SceneTest
 {
     static CarSelectionScript GunSelection()
