@@ -7,9 +7,9 @@ public class EndComm : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-		foreach (var VARIABLE in ActiveObjects)
+		foreach (var activeObject in ActiveObjects)
 		{
-			VARIABLE.SetActive(true);
+			activeObject.SetActive(true);
 		}
 		
 		// Start runs once, so the listed objects are enabled a single time before the parent is
