@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class AnimatorMovrment : MonoBehaviour
 {
-    private Animator Agent_;
+    private Animator Anim;
 	void Awake()
 	{
 		// Time scale persists across scene loads, so this undoes any pause left from before.
 		Time.timeScale = 1;
-		Agent_ = GetComponent<Animator>();
-		Agent_.SetFloat("Speed", 1);
+		Anim = GetComponent<Animator>();
+		Anim.SetFloat("Speed", 1);
 	}
 	// Use this for initialization
 	void Start ()
