@@ -23,7 +23,7 @@ public class EnemyAIBasic : MonoBehaviour {
 	public GameObject Alert;
 
 	int destPoint = 0;
-	splineMove homove_;
+	splineMove splineMove_;
 
 	public Slider slider_;
 
@@ -52,7 +52,7 @@ public class EnemyAIBasic : MonoBehaviour {
 		// on each use.
 		if(GetComponent<splineMove> ())
 		{
-			homove_ = GetComponent<splineMove> ();
+			splineMove_ = GetComponent<splineMove> ();
 		}
 
 		SliderAnim  = AnimationSlider.GetComponent<Animation> ();
@@ -145,8 +145,8 @@ public class EnemyAIBasic : MonoBehaviour {
 			PlayerPoint_.gameObject.GetComponent<Rigidbody> ().isKinematic = true;
 			Alert.SetActive (false);
 			// Destroy only takes effect at the end of the frame, so the pause stops movement now.
-			homove_.Pause (0);
-			Destroy (homove_);
+			splineMove_.Pause (0);
+			Destroy (splineMove_);
 			Destroy (GetComponent<MoveAnimator> ());
 			Player_Cams.SetActive (false);
 			LookAtAngles ();
@@ -195,8 +195,8 @@ public class EnemyAIBasic : MonoBehaviour {
 
 			StartCoroutine (delayinCollider ());
 
-			homove_.Pause (0);
-			Destroy (homove_);
+			splineMove_.Pause (0);
+			Destroy (splineMove_);
 			Destroy (GetComponent<MoveAnimator> ());
 			Destroy (GetComponentInChildren<alertInformer>());
 
