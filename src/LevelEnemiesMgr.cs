@@ -48,7 +48,7 @@ public class LevelEnemiesMgr : MonoBehaviour {
 		if (PlayerPrefs.GetInt ("Level") == 1) {
 			KillTarget = 1;
 			KillTarget_.text = KillTarget.ToString ();
-			ObjectiveText.text = InitialText.ToString ();
+			ObjectiveText.text = InitialText;
 			if(GetComponent<AudioSource>())
 			{
 				self_audio = GetComponent<AudioSource> ();
@@ -59,7 +59,7 @@ public class LevelEnemiesMgr : MonoBehaviour {
 		{
 			KillTarget = 2;
 			KillTarget_.text = KillTarget.ToString ();
-			ObjectiveText.text = sectext.ToString ();
+			ObjectiveText.text = sectext;
 			GAurdsText.SetActive (false);
 			if(GetComponent<AudioSource>())
 			{
